@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[RequireComponent(typeof(OnLevelTriggerListener))]
+public class Lv22Trigger : BaseTrigger
+{
+	public GameObject[] m_balls;
+
+	protected override void OnDead()
+	{
+		foreach (GameObject ball in m_balls)
+		{
+			Destroy(ball, 5);
+		}
+	}
+
+}

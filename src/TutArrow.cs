@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TutArrow : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+}
