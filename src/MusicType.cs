@@ -1,0 +1,5 @@
+public enum MusicType
+{
+	MusicHome,
+	MusicPlay
+}

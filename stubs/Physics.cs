@@ -1,0 +1,168 @@
+// Stand-in for the engine's physics: plain bodies with gravity, forces and spin, axis-aligned box colliders,
+// resting on what lies under a body, trigger messages and sphere queries.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum RigidbodyConstraints
+	{
+		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
+		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+	}
+
+	public class Rigidbody : Component
+	{
+		public float mass = 1f;
+		public bool useGravity = true;
+		public bool isKinematic;
+		public RigidbodyConstraints constraints;
+		public Vector3 velocity;
+		/// <summary>Radians per second.</summary>
+		public Vector3 angularVelocity;
+		Vector3 m_force;
+
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void AddForce(Vector3 force) { m_force = m_force + force; }
+
+		internal void Step(float dt, List<Collider> colliders)
+		{
+			Vector3 v = velocity + m_force * (dt / mass);
+			m_force = Vector3.zero;
+			if (useGravity) v.y -= 9.81f * dt;
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+			Collider own = GetComponent<Collider>();
+			float oldBottom = own == null ? 0 : own.Min.y;
+			transform.position = transform.position + v * dt;
+			if (own != null && v.y <= 0)
+			{
+				Vector3 min = own.Min, max = own.Max;
+				foreach (Collider c in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != this))
+				{
+					Vector3 cMin = c.Min, cMax = c.Max;
+					if (cMax.y <= oldBottom + 1e-4f && cMax.y > min.y && cMin.x < max.x && cMax.x > min.x && cMin.z < max.z && cMax.z > min.z)
+					{
+						transform.position = transform.position + new Vector3(0, cMax.y - min.y, 0);
+						min.y = cMax.y;
+						v.y = 0;
+						// Ground friction: what slides along the top loses 5 times its speed each second.
+						float keep = Math.Max(0, 1 - 5 * dt);
+						v.x *= keep;
+						v.z *= keep;
+					}
+				}
+			}
+			velocity = v;
+			if ((constraints & RigidbodyConstraints.FreezeRotation) != RigidbodyConstraints.FreezeRotation && angularVelocity.sqrMagnitude > 0)
+				rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * 180 / (float)Math.PI, angularVelocity) * rotation;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool isTrigger;
+		internal virtual Vector3 Center { get { return Vector3.zero; } }
+		internal virtual Vector3 Size { get { return Vector3.one; } }
+
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				for (Transform t = transform; t != null; t = t.parent)
+					if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
+				return null;
+			}
+		}
+
+		Vector3 Extent
+		{
+			get
+			{
+				Vector3 s = Vector3.Scale(Size, transform.lossyScale) / 2;
+				return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
+			}
+		}
+		internal Vector3 Min { get { return transform.TransformPoint(Center) - Extent; } }
+		internal Vector3 Max { get { return transform.TransformPoint(Center) + Extent; } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+		internal override Vector3 Center { get { return center; } }
+		internal override Vector3 Size { get { return size; } }
+	}
+
+	/// <summary>A unit box.</summary>
+	public class MeshCollider : Collider
+	{
+	}
+
+	public class Collider2D : Component
+	{
+	}
+
+	public struct LayerMask
+	{
+		public int value;
+		public static implicit operator int(LayerMask mask) { return mask.value; }
+		public static implicit operator LayerMask(int mask) { return new LayerMask { value = mask }; }
+	}
+
+	public static class Physics
+	{
+		static HashSet<Tuple<Collider, Collider>> s_touching = new HashSet<Tuple<Collider, Collider>>();
+
+		internal static IEnumerable<Collider> Colliders()
+		{
+			return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.m_components.OfType<Collider>()).Where(c => !c.m_destroyed);
+		}
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+		{
+			return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && Distance(c, position) <= radius).ToArray();
+		}
+
+		static float Distance(Collider c, Vector3 p)
+		{
+			Vector3 min = c.Min, max = c.Max;
+			Vector3 q = new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
+			return Vector3.Distance(p, q);
+		}
+
+		internal static void Step(float dt)
+		{
+			List<Collider> all = Colliders().ToList();
+			foreach (Rigidbody body in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
+				body.Step(dt, all);
+			HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+			foreach (Collider a in all.Where(c => c.attachedRigidbody != null))
+			{
+				Vector3 aMin = a.Min, aMax = a.Max;
+				foreach (Collider b in all)
+				{
+					if (b == a || (!a.isTrigger && !b.isTrigger) || b.attachedRigidbody == a.attachedRigidbody) continue;
+					Vector3 bMin = b.Min, bMax = b.Max;
+					if (aMin.x >= bMax.x || bMin.x >= aMax.x || aMin.y >= bMax.y || bMin.y >= aMax.y || aMin.z >= bMax.z || bMin.z >= aMax.z) continue;
+					Tuple<Collider, Collider> pair = a.GetHashCode() < b.GetHashCode() ? Tuple.Create(a, b) : Tuple.Create(b, a);
+					if (!touching.Add(pair) || s_touching.Contains(pair)) continue;
+					Tell(a.gameObject, b);
+					Tell(b.gameObject, a);
+				}
+			}
+			s_touching = touching;
+		}
+
+		static void Tell(GameObject go, Collider other)
+		{
+			foreach (MonoBehaviour b in go.m_components.OfType<MonoBehaviour>().ToList())
+				if (!b.m_destroyed && b.enabled) Engine.Send(b, "OnTriggerEnter", other);
+		}
+	}
+}
