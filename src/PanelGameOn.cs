@@ -53,6 +53,7 @@ public class PanelGameOn : MonoBehaviour
 		m_labelDistanceText.text = string.Empty;
 
 		LabelBest.GetComponent<Text> ().text = LocalDatalManager.Instance.BestScore + "m";
+		UpdateGold();
 
 		BtnViewBox.GetComponent<Image> ().overrideSprite = UIResManager.Instance.BtnViewBox [LocalDatalManager.Instance.ViewType];
 		BtnPause.GetComponent<Image> ().overrideSprite = UIResManager.Instance.BtnPause [(int)Time.timeScale];
@@ -73,7 +74,10 @@ public class PanelGameOn : MonoBehaviour
     }
 
 	public void UpdateGold() {
-
+		if (m_labelGoldText == null) {
+			m_labelGoldText = LabelGold.GetComponent<Text>();
+		}
+		m_labelGoldText.text = GameManager.Instance.GoldNum.ToString();
 	}
 	
 
@@ -97,6 +101,7 @@ public class PanelGameOn : MonoBehaviour
 				    Time.timeScale = Mathf.Abs(Time.timeScale - 1);
 
                      sender.GetComponent<Image>().overrideSprite = UIResManager.Instance.BtnPause[(int)Time.timeScale];
+					PanelPause.SetActive(Time.timeScale == 0);
 
 					if (Time.timeScale == 0) {	
 						iTween.ScaleAdd(BtnPause, iTween.Hash("x", 0.2f, "y", 0.2f,"z",0.2f,  "ignoretimescale",true,"easetype", iTween.EaseType.linear, "time", 0.6f, "looptype", iTween.LoopType.pingPong));

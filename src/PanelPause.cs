@@ -43,6 +43,7 @@ public class PanelPause : MonoBehaviour
 
 			case "BtnHome":
 				{
+				    GameManager.Instance.NeedLoadHomeUI = true;
 				    Time.timeScale = 1;
 				    Application.LoadLevel("GameScene");    
 				}

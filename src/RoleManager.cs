@@ -80,8 +80,7 @@ public class RoleManager : MonoBehaviour
 			m_curP1.GetComponent<Player> ().WallLight.SetActive (true);
 		}
 
-		// Set only here, so CurP1Transform is null until this Start has run, and ChangeP1 does not
-		// update it.
+		// ChangeP1 also sets it, so CurP1Transform follows each new car.
 		m_curP1Transform = m_curP1.transform;
     }
 
@@ -99,6 +98,7 @@ public class RoleManager : MonoBehaviour
 			}
             Destroy(m_curP1);
         }
+        CurRoleIndex = index;
         
 		Quaternion initRotation = Quaternion.identity;
 		Vector3 initPosition;
@@ -112,9 +112,10 @@ public class RoleManager : MonoBehaviour
 			initRotation.eulerAngles = new Vector3(0,215,0);
 		}
 
-        m_curP1 = Instantiate(Resources.Load("Player/Player_"+CurRoleIndex, typeof(GameObject)), initPosition, initRotation) as GameObject;
+        m_curP1 = Instantiate(Resources.Load("Player/Player_"+index, typeof(GameObject)), initPosition, initRotation) as GameObject;
 		m_curP1.transform.SetParent (ConfigManager.Instance.GameStage.transform);
 
+        m_curP1Transform = m_curP1.transform;
         m_curP1.SetActive(true);
         m_curP1.transform.localScale = new Vector3(playerScale,playerScale,playerScale);
         // Physics is forced on whatever the prefab says, because driving relies on forces.

@@ -30,6 +30,10 @@ namespace UnityEngine.EventSystems
 		public static void AddEventListener(this EventTrigger trigger, EventTriggerType eventType,
 			UnityEngine.Events.UnityAction<BaseEventData> callback)
 		{
+			EventTrigger.Entry entry = new EventTrigger.Entry();
+			entry.eventID = eventType;
+			entry.callback.AddListener(callback);
+			trigger.triggers.Add(entry);
 		}
 	}
 }
