@@ -159,10 +159,11 @@ namespace UnityEngine
 			s_touching = touching;
 		}
 
+		/// <summary>Trigger messages reach disabled behaviours too, as in the engine.</summary>
 		static void Tell(GameObject go, Collider other)
 		{
 			foreach (MonoBehaviour b in go.m_components.OfType<MonoBehaviour>().ToList())
-				if (!b.m_destroyed && b.enabled) Engine.Send(b, "OnTriggerEnter", other);
+				if (!b.m_destroyed) Engine.Send(b, "OnTriggerEnter", other);
 		}
 	}
 }

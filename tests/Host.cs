@@ -31,9 +31,17 @@ static class Host
 		Engine.Reset();
 		if (clearPrefs) PlayerPrefs.DeleteAll();
 		UnityEngine.Random.InitState(seed);
-		typeof(GameManager).TypeInitializer.Invoke(null, null);
-		typeof(FacebookSDK).TypeInitializer.Invoke(null, null);
+		GameManager.Instance = Kept("GameManager").AddComponent<GameManager>();
+		FacebookSDK.Instance = Kept("FacebookSDK").AddComponent<FacebookSDK>();
 		Game.Boot();
+	}
+
+	/// <summary>What the static constructors of GameManager and FacebookSDK make, made again.</summary>
+	static GameObject Kept(string name)
+	{
+		GameObject go = new GameObject(name);
+		UnityEngine.Object.DontDestroyOnLoad(go);
+		return go;
 	}
 
 	public static void Run(params string[] commands)
@@ -56,10 +64,12 @@ static class Host
 		Run("hold 0.6");
 	}
 
+	/// <summary>Turns the car to a facing, already pushing, so that it does not spin on before the next hold.</summary>
 	public static void Face(float yaw)
 	{
 		Car.transform.eulerAngles = new Vector3(0, yaw, 0);
 		Car.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		Player.DoBeginMove();
 	}
 
 	public static GameObject Ui(string name) { return GameObject.Find(name); }
