@@ -28,7 +28,7 @@ namespace UnityEngine
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 force) { m_force = m_force + force; }
 
-		internal void Step(float dt, List<Collider> colliders)
+		internal void Step(float dt, List<Physics.Box> boxes)
 		{
 			Vector3 v = velocity + m_force * (dt / mass);
 			m_force = Vector3.zero;
@@ -42,9 +42,9 @@ namespace UnityEngine
 			if (own != null && v.y <= 0)
 			{
 				Vector3 min = own.Min, max = own.Max;
-				foreach (Collider c in colliders.Where(c => !c.isTrigger && c.attachedRigidbody != this))
+				foreach (Physics.Box b in boxes.Where(b => !b.collider.isTrigger && b.body != this))
 				{
-					Vector3 cMin = c.Min, cMax = c.Max;
+					Vector3 cMin = b.min, cMax = b.max;
 					if (cMax.y <= oldBottom + 1e-4f && cMax.y > min.y && cMin.x < max.x && cMax.x > min.x && cMin.z < max.z && cMax.z > min.z)
 					{
 						transform.position = transform.position + new Vector3(0, cMax.y - min.y, 0);
@@ -136,26 +136,33 @@ namespace UnityEngine
 			return Vector3.Distance(p, q);
 		}
 
+		/// <summary>A collider's world box and body, read once a step.</summary>
+		internal class Box
+		{
+			public Collider collider;
+			public Rigidbody body;
+			public Vector3 min, max;
+			public Box(Collider c) { collider = c; body = c.attachedRigidbody; min = c.Min; max = c.Max; }
+		}
+
 		internal static void Step(float dt)
 		{
-			List<Collider> all = Colliders().ToList();
+			List<Box> boxes = Colliders().Select(c => new Box(c)).ToList();
 			foreach (Rigidbody body in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
-				body.Step(dt, all);
+				body.Step(dt, boxes);
+
+			boxes = boxes.Select(b => b.body == null ? b : new Box(b.collider)).ToList();
 			HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
-			foreach (Collider a in all.Where(c => c.attachedRigidbody != null))
-			{
-				Vector3 aMin = a.Min, aMax = a.Max;
-				foreach (Collider b in all)
+			foreach (Box a in boxes.Where(b => b.body != null))
+				foreach (Box b in boxes)
 				{
-					if (b == a || (!a.isTrigger && !b.isTrigger) || b.attachedRigidbody == a.attachedRigidbody) continue;
-					Vector3 bMin = b.Min, bMax = b.Max;
-					if (aMin.x >= bMax.x || bMin.x >= aMax.x || aMin.y >= bMax.y || bMin.y >= aMax.y || aMin.z >= bMax.z || bMin.z >= aMax.z) continue;
-					Tuple<Collider, Collider> pair = a.GetHashCode() < b.GetHashCode() ? Tuple.Create(a, b) : Tuple.Create(b, a);
+					if (b == a || (!a.collider.isTrigger && !b.collider.isTrigger) || b.body == a.body) continue;
+					if (a.min.x >= b.max.x || b.min.x >= a.max.x || a.min.y >= b.max.y || b.min.y >= a.max.y || a.min.z >= b.max.z || b.min.z >= a.max.z) continue;
+					Tuple<Collider, Collider> pair = a.collider.GetHashCode() < b.collider.GetHashCode() ? Tuple.Create(a.collider, b.collider) : Tuple.Create(b.collider, a.collider);
 					if (!touching.Add(pair) || s_touching.Contains(pair)) continue;
-					Tell(a.gameObject, b);
-					Tell(b.gameObject, a);
+					Tell(a.collider.gameObject, b.collider);
+					Tell(b.collider.gameObject, a.collider);
 				}
-			}
 			s_touching = touching;
 		}
 

@@ -18,7 +18,7 @@ public class iTween
 	Hashtable m_args;
 	float m_delay, m_time, m_elapsed;
 	bool m_started, m_pingPong, m_unscaled;
-	Vector3 m_from, m_to, m_last;
+	Vector3 m_from, m_to, m_last, m_moved;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -108,9 +108,10 @@ public class iTween
 		float phase = m_time <= 0 ? 1 : m_elapsed / m_time;
 		if (m_pingPong) phase = phase % 2 <= 1 ? phase % 2 : 2 - phase % 2;
 		else if (phase >= 1) { phase = 1; s_tweens.Remove(this); }
-		Vector3 value = Vector3.Lerp(m_from, m_to, phase);
-		// An added amount moves by steps, so other movement of the object (its parent's, another tween's) adds up.
-		Current = m_add ? Current + value - m_last : value;
-		m_last = value;
+		Vector3 value = phase >= 1 ? m_to : Vector3.Lerp(m_from, m_to, phase);
+		// An added amount keeps what else moved the object meanwhile (its parent, another tween).
+		if (m_add) m_moved = m_moved + Current - m_last;
+		Current = m_add ? value + m_moved : value;
+		m_last = Current;
 	}
 }
