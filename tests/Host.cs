@@ -24,6 +24,9 @@ static class Host
 		}
 	}
 
+	/// <summary>Quits and starts again with the saved prefs.</summary>
+	public static void Reboot() { Boot(1, false); }
+
 	static void Boot(int seed, bool clearPrefs)
 	{
 		RuntimeHelpers.RunClassConstructor(typeof(GameManager).TypeHandle);

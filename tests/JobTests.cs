@@ -137,6 +137,9 @@ public class JobTests
 		Assert.True(x < -20);
 		Assert.Equal(Mathf.FloorToInt(-x) + "<size=35>m</size>", Host.Text("LabelDistance"));
 		Assert.Contains("LabelDistance: " + Mathf.FloorToInt(-x) + "<size=35>m</size>", Game.Show());
+		GameManager.Instance.GameStatus = Status.GameReady;
+		Host.Run("wait 0.05");
+		Assert.Equal("", Host.Text("LabelDistance"));
 	}
 
 	[Fact]
@@ -288,6 +291,15 @@ public class JobTests
 	public void ViewSwitchStepsTheCamera()
 	{
 		Host.Start(true);
+		Vector3[] places = { new Vector3(14.5f, 9.5f, 2.15f), new Vector3(9.5f, 16, 4.7f), new Vector3(12.32f, 14.51f, 10.81f) };
+		for (int view = 0; view < 3; view++)
+		{
+			LocalDatalManager.Instance.ViewType = view;
+			Cam.GetComponent<MainCamera>().UpdatePos();
+			Host.Run("wait 0.05");
+			Assert.Equal(places[view], Cam.transform.position);
+		}
+		LocalDatalManager.Instance.ViewType = 1;
 		Host.Ready();
 		int[] views = { 2, 0, 1 };
 		float[] angles = { 51, 35, 64 };
@@ -315,6 +327,8 @@ public class JobTests
 		Assert.False(music.isPlaying);
 		Host.Run("click BtnStart");
 		Assert.False(AudioManager.Instance.BtnEffectSource.isPlaying);
+		AudioManager.Instance.PlayEffect(Host.Player.m_fallEffectAS);
+		Assert.False(Host.Player.m_fallEffectAS.isPlaying);
 		Host.Run("toggle ToggleSound on", "wait 0.1");
 		Assert.True(music.isPlaying);
 		Assert.Equal("bgm_home", music.clip.name);

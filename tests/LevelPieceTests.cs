@@ -125,4 +125,52 @@ public class LevelPieceTests
 		Assert.All(bridges, b => Assert.False(b));
 		Assert.False(cave);
 	}
+
+	[Fact]
+	public void StandalonePartsShootSwitchFallAndSpawn()
+	{
+		Host.Start(true);
+		GameObject emitter = new GameObject("Emitter");
+		emitter.transform.position = new Vector3(3000, 0, 0);
+		emitter.AddComponent<Emitter>().m_bullet = ((GameObject)Resources.Load("Level/1/Lv2", typeof(GameObject))).GetComponent<Lv2Trigger>().m_bullet;
+		GameObject ball = new GameObject("ColorBall");
+		ball.AddComponent<MeshRenderer>();
+		GameObject colour = new GameObject("Switch");
+		colour.transform.position = new Vector3(2000, 0, 0);
+		colour.AddComponent<BoxCollider>().isTrigger = true;
+		colour.AddComponent<Switch>().ColorBall = ball;
+		GameObject cave = new GameObject("Cave");
+		cave.transform.position = new Vector3(2010, 0, 0);
+		cave.AddComponent<BoxCollider>().isTrigger = true;
+		cave.AddComponent<Cave>();
+		GameObject ground = new GameObject("Ground");
+		ground.transform.position = new Vector3(2020, 0, 0);
+		ground.AddComponent<BoxCollider>().isTrigger = true;
+		ground.AddComponent<Ground>();
+
+		Host.Run("wait 0.75");
+		Assert.Empty(Bullets(2999, 3100));
+		Host.Run("wait 0.25");
+		GameObject bullet = Bullets(2999, 3100).Single();
+		Assert.Equal(new Vector3(0, 0, 10), bullet.GetComponent<Rigidbody>().velocity);
+		Assert.Equal(Color.green, ball.GetComponent<MeshRenderer>().material.color);
+		Host.Run("wait 1");
+		Assert.Equal(Color.blue, ball.GetComponent<MeshRenderer>().material.color);
+		Host.Run("wait 1.5");
+		Assert.Equal(4, Bullets(2999, 3100).Count());
+
+		Touch(colour);
+		Assert.Equal(Color.gray, ball.GetComponent<MeshRenderer>().material.color);
+		Touch(cave);
+		float last = LevelManager.Instance.LevelList.Last().transform.position.x;
+		Touch(ground);
+		Assert.Equal(last - 10, LevelManager.Instance.LevelList.Last().transform.position.x);
+		Host.Car.transform.position = new Vector3(4.5f, 1, 0);
+		Host.Run("wait 0.1");
+		Touch(ground);
+		Assert.Equal(last - 20, LevelManager.Instance.LevelList.Last().transform.position.x);
+		Host.Run("wait 2");
+		Assert.Equal(Color.gray, ball.GetComponent<MeshRenderer>().material.color);
+		Assert.False(cave);
+	}
 }
