@@ -19,7 +19,6 @@ public static class FB
 
 public class FBResult
 {
-	public string Text { get; private set; }
 	public string Error { get; private set; }
-	public FBResult(string text, string error = null) { Text = text; Error = error; }
+	public FBResult(string text, string error = null) { Error = error; }
 }

@@ -80,11 +80,9 @@ namespace UnityEngine.EventSystems
 	public class EventSystem : MonoBehaviour
 	{
 		public static EventSystem current { get; set; }
-		/// <summary>The host says whether the pointer is over a UI object.</summary>
-		public static bool PointerOverUI;
-
 		void Awake() { current = this; }
-		public bool IsPointerOverGameObject() { return PointerOverUI; }
+		/// <summary>The host's pointer is never over a UI object: it clicks by name.</summary>
+		public bool IsPointerOverGameObject() { return false; }
 	}
 
 	public class EventTrigger : MonoBehaviour

@@ -7,8 +7,8 @@ using UnityEngine;
 
 public class iTween
 {
-	public enum EaseType { linear, easeInOutBack, easeOutExpo, easeInExpo, easeInOutExpo, easeOutBack, spring }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { linear, easeInOutBack, easeOutExpo }
+	public enum LoopType { none, pingPong }
 
 	internal static List<iTween> s_tweens = new List<iTween>();
 

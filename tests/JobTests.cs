@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -360,14 +361,37 @@ public class JobTests
 		Assert.Contains("OpenURL: https://social.example/gamepage", Output(() => Host.Run("click BtnFBInOver")));
 	}
 
-	[Fact]
-	public void FirstRunSavesNewPlayerData()
+	static void AssertNewPlayerData(bool music)
 	{
-		Host.Start();
 		Assert.True(LocalDatalManager.Instance.IsNewUser);
 		Assert.Equal(0, LocalDatalManager.Instance.BestScore);
 		Assert.Equal(1, LocalDatalManager.Instance.ViewType);
-		Assert.True(LocalDatalManager.Instance.EnableMusic);
+		Assert.Equal(music, LocalDatalManager.Instance.EnableMusic);
+	}
+
+	[Fact]
+	public void FirstRunOrNewDataVersionSavesNewPlayerData()
+	{
+		Host.Start();
+		AssertNewPlayerData(true);
+		LocalDatalManager.Instance.EnableMusic = false;
+		LocalDatalManager.Instance.BestScore = 9;
+		LocalDatalManager.Instance.ViewType = 2;
+		LocalDatalManager.Instance.IsNewUser = false;
+		Host.Reboot();
+		Assert.False(LocalDatalManager.Instance.IsNewUser);
+		Assert.Equal(9, LocalDatalManager.Instance.BestScore);
+		FieldInfo version = typeof(LocalDatalManager).GetField("KDataVersion", BindingFlags.NonPublic | BindingFlags.Static);
+		version.SetValue(null, 2);
+		try
+		{
+			Host.Reboot();
+		}
+		finally
+		{
+			version.SetValue(null, 1);
+		}
+		AssertNewPlayerData(false);
 	}
 
 	[Fact]

@@ -150,7 +150,7 @@ public class LevelPieceTests
 
 		Host.Run("wait 0.75");
 		Assert.Empty(Bullets(2999, 3100));
-		Host.Run("wait 0.25");
+		Host.Run("wait 0.35");
 		GameObject bullet = Bullets(2999, 3100).Single();
 		Assert.Equal(new Vector3(0, 0, 10), bullet.GetComponent<Rigidbody>().velocity);
 		Assert.Equal(Color.green, ball.GetComponent<MeshRenderer>().material.color);

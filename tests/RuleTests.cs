@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,33 +18,6 @@ public class RuleTests
 		data.BestScore = 3;
 		Assert.False(GameManager.Instance.OverBest);
 		Assert.Equal(5, data.BestScore);
-	}
-
-	[Fact]
-	public void ANewDataVersionResetsTheDataButNotTheMusic()
-	{
-		Host.Start();
-		LocalDatalManager.Instance.EnableMusic = false;
-		LocalDatalManager.Instance.BestScore = 9;
-		LocalDatalManager.Instance.ViewType = 2;
-		LocalDatalManager.Instance.IsNewUser = false;
-		Host.Reboot();
-		Assert.False(LocalDatalManager.Instance.IsNewUser);
-		Assert.Equal(9, LocalDatalManager.Instance.BestScore);
-		FieldInfo version = typeof(LocalDatalManager).GetField("KDataVersion", BindingFlags.NonPublic | BindingFlags.Static);
-		version.SetValue(null, 2);
-		try
-		{
-			Host.Reboot();
-		}
-		finally
-		{
-			version.SetValue(null, 1);
-		}
-		Assert.True(LocalDatalManager.Instance.IsNewUser);
-		Assert.Equal(0, LocalDatalManager.Instance.BestScore);
-		Assert.Equal(1, LocalDatalManager.Instance.ViewType);
-		Assert.False(LocalDatalManager.Instance.EnableMusic);
 	}
 
 	[Fact]
