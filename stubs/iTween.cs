@@ -76,19 +76,17 @@ public class iTween
 		given.z = Number(m_args, "z", given.z);
 		m_to = m_add ? m_from + given : given;
 		if (m_kind == "rotation")
-			for (int i = 0; i < 3; i++) m_to = Set(m_to, i, Nearest(Get(m_from, i), Get(m_to, i)));
+			m_to = new Vector3(Nearest(m_from.x, m_to.x), Nearest(m_from.y, m_to.y), Nearest(m_from.z, m_to.z));
 		if (m_args.ContainsKey("speed"))
 			m_time = Vector3.Distance(m_from, m_to) / Number(m_args, "speed", 1);
 	}
 
+	/// <summary>The angle equal to to that lies within half a turn of from, so a rotation takes the short way.</summary>
 	static float Nearest(float from, float to)
 	{
 		float d = ((to - from) % 360 + 540) % 360 - 180;
 		return from + d;
 	}
-
-	static float Get(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
-	static Vector3 Set(Vector3 v, int i, float f) { if (i == 0) v.x = f; else if (i == 1) v.y = f; else v.z = f; return v; }
 
 	/// <summary>Advances every tween whose object is active; called by the frame loop after Update.</summary>
 	internal static void Step(float scaledDelta, float unscaledDelta)
