@@ -106,6 +106,11 @@ public class JobTests
 		Host.Run("wait 0.1");
 		Assert.False(LocalDatalManager.Instance.IsNewUser);
 		Assert.Equal("Drive through the door to play", Host.Text("LabelTutTips"));
+		Host.Car.transform.position = door.transform.position;
+		Host.Run("wait 1.5");
+		Assert.Equal(Status.GameOn, GameManager.Instance.GameStatus);
+		Assert.True(Host.Ui("LabelTutTips").transform.position.x > Screen.width);
+		Assert.True(Host.Ui("LabelTutTipsBg").transform.position.x < 0);
 	}
 
 	[Fact]
@@ -117,7 +122,6 @@ public class JobTests
 		Assert.Equal(Host.Car.transform.position.y, RoleManager.Instance.CurRolePosY, 2);
 		Host.Run("wait 2");
 		Assert.Equal(-1f, GameObject.Find("Lv0Door").transform.position.y, 3);
-		Assert.True(Host.Ui("LabelTutTips") == null || Host.Ui("LabelTutTips").transform.position.x > Screen.width);
 
 		Host.Start(true);
 		Host.Ready();
