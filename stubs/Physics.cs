@@ -37,11 +37,13 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 			Collider own = GetComponent<Collider>();
-			float oldBottom = own == null ? 0 : own.Min.y;
+			Vector3 min, max;
+			float oldBottom = 0;
+			if (own != null) { own.Bounds(out min, out max); oldBottom = min.y; }
 			transform.position = transform.position + v * dt;
 			if (own != null && v.y <= 0)
 			{
-				Vector3 min = own.Min, max = own.Max;
+				own.Bounds(out min, out max);
 				foreach (Physics.Box b in boxes.Where(b => !b.collider.isTrigger && b.body != this))
 				{
 					Vector3 cMin = b.min, cMax = b.max;
@@ -73,22 +75,20 @@ namespace UnityEngine
 		{
 			get
 			{
-				for (Transform t = transform; t != null; t = t.parent)
-					if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-				return null;
+				Rigidbody body = null;
+				for (Transform t = transform; t != null && body == null; t = t.parent) body = t.GetComponent<Rigidbody>();
+				return body;
 			}
 		}
 
-		Vector3 Extent
+		/// <summary>The world box's corners.</summary>
+		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
-			get
-			{
-				Vector3 s = Vector3.Scale(Size, transform.lossyScale) / 2;
-				return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
-			}
+			Vector3 s = Vector3.Scale(Size, transform.lossyScale) / 2, center = transform.TransformPoint(Center);
+			Vector3 extent = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
+			min = center - extent;
+			max = center + extent;
 		}
-		internal Vector3 Min { get { return transform.TransformPoint(Center) - Extent; } }
-		internal Vector3 Max { get { return transform.TransformPoint(Center) + Extent; } }
 	}
 
 	public class BoxCollider : Collider
@@ -131,7 +131,8 @@ namespace UnityEngine
 
 		static float Distance(Collider c, Vector3 p)
 		{
-			Vector3 min = c.Min, max = c.Max;
+			Vector3 min, max;
+			c.Bounds(out min, out max);
 			Vector3 q = new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
 			return Vector3.Distance(p, q);
 		}
@@ -142,7 +143,7 @@ namespace UnityEngine
 			public Collider collider;
 			public Rigidbody body;
 			public Vector3 min, max;
-			public Box(Collider c) { collider = c; body = c.attachedRigidbody; min = c.Min; max = c.Max; }
+			public Box(Collider c) { collider = c; body = c.attachedRigidbody; c.Bounds(out min, out max); }
 		}
 
 		internal static void Step(float dt)
