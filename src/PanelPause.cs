@@ -44,6 +44,7 @@ public class PanelPause : MonoBehaviour
 			case "BtnHome":
 				{
 				    GameManager.Instance.NeedLoadHomeUI = true;
+				    GameManager.Instance.GameStatus = GameManager.GameStatusType.GameHome;
 				    Time.timeScale = 1;
 				    Application.LoadLevel("GameScene");    
 				}

@@ -267,6 +267,9 @@ public class JobTests
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotNull(Host.Ui("BtnStart"));
 		Assert.Null(Host.Ui("PanelGameOn"));
+		Assert.Equal(Status.GameHome, GameManager.Instance.GameStatus);
+		Host.Run("hold 1");
+		Assert.Equal(4.5f, Host.Car.transform.position.x, 2);
 	}
 
 	[Fact]
