@@ -68,7 +68,7 @@ public class LevelManager : MonoBehaviour {
 			// draw.
 			if(i<2){
 				//简单随机
-				curGo=Instantiate(ConfigManager.Instance.SimpleLevelList[Random.Range(0,ConfigManager.Instance.SimpleLevelList.Length-1)],new Vector3(-initMapPosX,0,-4.5f),Quaternion.identity) as GameObject;
+				curGo=Instantiate(ConfigManager.Instance.SimpleLevelList[Random.Range(0,ConfigManager.Instance.SimpleLevelList.Length)],new Vector3(-initMapPosX,0,-4.5f),Quaternion.identity) as GameObject;
 			}else{
 				//乱序且不重复
 				curGo=Instantiate(Resources.Load("Level/1/Lv"+(GetValueFromDisturbList()+1), typeof(GameObject)),new Vector3(-initMapPosX,0,-4.5f),Quaternion.identity) as GameObject;

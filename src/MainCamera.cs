@@ -26,7 +26,7 @@ public class MainCamera : MonoBehaviour {
 			float f = FinalRotationX();
 
 
-			if (Mathf.Abs(v - f) < 1f) {
+			if (Mathf.DeltaAngle(v, f) < 1f) {
 				v = f;
 				CompleteRotaAnim();
 			}

@@ -29,6 +29,7 @@ public class JobTests
 		Assert.Null(Host.Ui("PanelGameOn"));
 		Assert.Null(Host.Ui("PanelGameOver"));
 		Assert.Equal(7, LevelManager.Instance.LevelList.Count);
+		Assert.Contains(Enumerable.Range(1, 4).Select(seed => { Host.Start(false, seed); return Game.Show(); }), screen => screen.Contains("Simple2"));
 		Assert.Equal(new Vector3(13, 2, 0), Host.Car.transform.position);
 		Assert.Equal(90, Host.Car.transform.eulerAngles.y, 2);
 		Host.Run("wait 1");
@@ -53,6 +54,12 @@ public class JobTests
 		Assert.Equal("0m", Host.Text("LabelBest"));
 		Assert.Equal("Hold to drive to the coin", Host.Text("LabelTutTips"));
 		Assert.Equal(new Vector3(16.5f, 0, 0), GameObject.Find("Coin(Clone)").transform.position);
+
+		Host.Start();
+		Host.Run("click BtnStart");
+		for (int i = 0; i < 50; i++) Engine.Frame(0.1f);
+		Assert.Equal(64, Cam.transform.eulerAngles.x, 2);
+		Assert.Equal(Status.GameReady, GameManager.Instance.GameStatus);
 	}
 
 	[Fact]
