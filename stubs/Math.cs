@@ -115,13 +115,8 @@ namespace UnityEngine
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		/// <summary>The signed turn from current to target, in (-180, 180].</summary>
-		public static float DeltaAngle(float current, float target)
-		{
-			float d = (target - current) % 360;
-			if (d < 0) d += 360;
-			return d > 180 ? d - 360 : d;
-		}
+		/// <summary>The signed turn from current to target, in [-180, 180).</summary>
+		public static float DeltaAngle(float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
 	}
 
 	public struct Color

@@ -84,8 +84,7 @@ public class iTween
 	/// <summary>The angle equal to to that lies within half a turn of from, so a rotation takes the short way.</summary>
 	static float Nearest(float from, float to)
 	{
-		float d = ((to - from) % 360 + 540) % 360 - 180;
-		return from + d;
+		return from + Mathf.DeltaAngle(from, to);
 	}
 
 	/// <summary>Advances every tween whose object is active; called by the frame loop after Update.</summary>
