@@ -168,9 +168,9 @@ public class CarBaseControl : MonoBehaviour {
 
     private void DeadAnim()
     {
-        Rigidbody m_curRigidbody = gameObject.GetComponent<Rigidbody>();
-        m_curRigidbody.useGravity = false;
-        m_curRigidbody.isKinematic = true;
+        Rigidbody curRigidbody = gameObject.GetComponent<Rigidbody>();
+        curRigidbody.useGravity = false;
+        curRigidbody.isKinematic = true;
         // Kinematic so physics does not fight the tweens. The car hops up 0.85, turns to 90°, then
         // after 0.485 s sinks 20.5 over 4 s.
         iTween.MoveAdd(gameObject,iTween.Hash("y",0.85f,"time",0.6f));

@@ -35,7 +35,7 @@ public class Level : MonoBehaviour {
 	private int m_dropNum;
 
 	private bool m_isDead;			//是否已经死亡
-	public bool IdDead
+	public bool IsDead
 	{
 		get {return m_isDead;}
 	}

@@ -8,7 +8,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public class LocalDatalManager : MonoBehaviour
 {
     private static int KDataVersion = 1;
-    private static string KeDataVersionKey = "bNKAE9JZ";
+    private static string KDataVersionKey = "bNKAE9JZ";
 	public static LocalDatalManager Instance;
 
     private static string KIsNewUser = "hKLB3MMm";
@@ -91,13 +91,13 @@ public class LocalDatalManager : MonoBehaviour
     {
         // The flag key is the version key with KDataVersion appended. Raising KDataVersion treats
         // every player as new and resets their data.
-        return (!ObscuredPrefs.GetBool(LocalDatalManager.KeDataVersionKey + KDataVersion, false));
+        return (!ObscuredPrefs.GetBool(LocalDatalManager.KDataVersionKey + KDataVersion, false));
     }
 
     private void BuildNewUserData()
     {
         // Resets new-user to true, best score to 0 and view type to 1. Music is left as it was.
-        ObscuredPrefs.SetBool(LocalDatalManager.KeDataVersionKey + KDataVersion, true);
+        ObscuredPrefs.SetBool(LocalDatalManager.KDataVersionKey + KDataVersion, true);
 
         ObscuredPrefs.SetBool(KIsNewUser, true);
         ObscuredPrefs.SetInt(KBestScore, 0);

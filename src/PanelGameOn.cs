@@ -49,7 +49,7 @@ public class PanelGameOn : MonoBehaviour
 		}
 
         m_labelDistanceText = LabelDistance.GetComponent<Text>();
-        m_LabelDistanceTransfrom = LabelDistance.transform;
+        m_labelDistanceTransform = LabelDistance.transform;
 		m_labelDistanceText.text = string.Empty;
 
 		LabelBest.GetComponent<Text> ().text = LocalDatalManager.Instance.BestScore + "m";
@@ -59,7 +59,7 @@ public class PanelGameOn : MonoBehaviour
 		BtnPause.GetComponent<Image> ().overrideSprite = UIResManager.Instance.BtnPause [(int)Time.timeScale];
 	}
 
-	Transform m_LabelDistanceTransfrom;
+	Transform m_labelDistanceTransform;
 	Text m_labelDistanceText;
     Text m_labelGoldText;
 

@@ -169,7 +169,7 @@ public class JobTests
 		foreach (Level retired in before.Where(l => l.transform.position.x > -20))
 		{
 			Assert.True(retired.GetComponent<OnLevelTriggerListener>().IsDead);
-			Assert.True(retired.IdDead);
+			Assert.True(retired.IsDead);
 			Assert.True(retired);
 		}
 		Assert.True(before.First(l => l.name == "Lv30(Clone)").GetComponent<OnLevelTriggerListener>().OnLevel);
