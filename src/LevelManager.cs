@@ -86,9 +86,9 @@ public class LevelManager : MonoBehaviour {
 	/// once per MapMax draws. The caller's +1 maps 0..19 to Lv1..Lv20.
 	/// </summary>
 	private int GetValueFromDisturbList(){
-		int tempDom=Random.Range(0,m_indexList.Count);
-		int curIndex=m_indexList[tempDom];
-		m_indexList.RemoveAt(tempDom);
+		int randomIndex=Random.Range(0,m_indexList.Count);
+		int curIndex=m_indexList[randomIndex];
+		m_indexList.RemoveAt(randomIndex);
 
 		if(m_indexList.Count==0){
 			GenerateIndexList();

@@ -22,17 +22,17 @@ public class MainCamera : MonoBehaviour {
 			Quaternion finalRota = FinalRota();
 			Quaternion curRota = Camera.main.transform.rotation;
 
-			float v = curRota.eulerAngles.x + speed * Time.deltaTime;
-			float f = FinalRotationX();
+			float rotaX = curRota.eulerAngles.x + speed * Time.deltaTime;
+			float finalRotaX = FinalRotationX();
 
 
-			if (Mathf.DeltaAngle(v, f) < 1f) {
-				v = f;
+			if (Mathf.DeltaAngle(rotaX, finalRotaX) < 1f) {
+				rotaX = finalRotaX;
 				CompleteRotaAnim();
 			}
 
 			Quaternion rota = Quaternion.identity;
-			rota.eulerAngles = new Vector3 (v, finalRota.eulerAngles.y, finalRota.eulerAngles.z);
+			rota.eulerAngles = new Vector3 (rotaX, finalRota.eulerAngles.y, finalRota.eulerAngles.z);
 			Camera.main.transform.rotation = rota;
 
 

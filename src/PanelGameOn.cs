@@ -131,10 +131,10 @@ public class PanelGameOn : MonoBehaviour
 			iTween.MoveTo (LabelTutTipsBg, iTween.Hash ("x", x,  "time", 0.65f, "easetype", iTween.EaseType.easeOutExpo));
 
 			Vector3 tipPos = LabelTutTips.transform.position;
-			float xx = tipPos.x;
+			float tipX = tipPos.x;
 			tipPos.x = Screen.width;
 			LabelTutTips.transform.position = tipPos;	
-			iTween.MoveTo (LabelTutTips, iTween.Hash ("x", xx,  "time", 0.65f, "easetype", iTween.EaseType.easeOutExpo));
+			iTween.MoveTo (LabelTutTips, iTween.Hash ("x", tipX,  "time", 0.65f, "easetype", iTween.EaseType.easeOutExpo));
 
 		} else {
 			Vector3 tipPos = LabelTutTips.transform.position;

@@ -81,10 +81,10 @@ public class PanelGameOver : MonoBehaviour
 
 
 		Vector3 bestPos = LabelBest.transform.position;
-		float xx = bestPos.x;
+		float bestX = bestPos.x;
 		bestPos.x = -300;
 		LabelBest.transform.position = bestPos;	
-		iTween.MoveTo (LabelBest, iTween.Hash ("delay",0.1f, "x", xx,  "time", 0.65f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (LabelBest, iTween.Hash ("delay",0.1f, "x", bestX,  "time", 0.65f, "easetype", iTween.EaseType.easeOutExpo));
 
 		if (GameManager.Instance.OverBest) {
 			LabelNew.SetActive(true);
