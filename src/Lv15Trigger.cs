@@ -11,7 +11,7 @@ public class Lv15Trigger : BaseTrigger
 	protected override void OnLevel()
 	{
 
-		iTween.MoveAdd(m_switch.gameObject, iTween.Hash(
+		iTween.MoveAdd(m_switch, iTween.Hash(
 			"z",
 			3.75f,
 			"time",

@@ -30,7 +30,7 @@ public class Lv34Switch : MonoBehaviour {
 		// Bridge to z 0, switch slides 3.75 on z over 1.15 s and lever tilts, all at once and only
 		// once.
 		iTween.RotateTo(m_bridge, iTween.Hash("z", 0, "time", 1.15f));
-		iTween.MoveAdd(m_switch.gameObject, iTween.Hash("z", 3.75f,"time", 1.15f));
+		iTween.MoveAdd(m_switch, iTween.Hash("z", 3.75f,"time", 1.15f));
 		iTween.RotateTo(m_control, iTween.Hash("x", -30, "time", 0.35f));
 	}
 }

@@ -138,8 +138,8 @@ public class MainCamera : MonoBehaviour {
 		if (LocalDatalManager.Instance.IsNewUser) {
 			UIManager.Instance.PanelGameOn.GetComponent<PanelGameOn>().ShowTutTips(1);
 
-			GameObject coinObj = (GameObject.Instantiate(Resources.Load("Tile/Coin", typeof(GameObject)), new Vector3(16.5f, 0,0), Quaternion.identity) as GameObject);
-			coinObj.AddComponent<TutCoin1> ();;
+			GameObject coinObj = GameObject.Instantiate(Resources.Load("Tile/Coin", typeof(GameObject)), new Vector3(16.5f, 0,0), Quaternion.identity) as GameObject;
+			coinObj.AddComponent<TutCoin1> ();
 		}
 	}
 

@@ -35,7 +35,7 @@ public class Res : MonoBehaviour
                 GameManager.Instance.GoldNum += 1;
 
 
-                GameObject o = Instantiate(ParticleResManager.Instance.Coin, transform.position, Quaternion.identity) as GameObject;
+                Instantiate(ParticleResManager.Instance.Coin, transform.position, Quaternion.identity);
                 Destroy(gameObject);
 
                 break;

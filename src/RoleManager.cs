@@ -105,7 +105,7 @@ public class RoleManager : MonoBehaviour
 		// New players spawn at (13, 2, 0) facing 90° with spin locked. Returning players spawn at
 		// (4.5, 2, 0) facing 215°.
 		if (LocalDatalManager.Instance.IsNewUser) {
-			initPosition=new Vector3(13,2,-0);
+			initPosition=new Vector3(13,2,0);
 			initRotation.eulerAngles = new Vector3(0,90,0);
 		}else{
 			initPosition=new Vector3(4.5f,2,0);

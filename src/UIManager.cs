@@ -23,14 +23,12 @@ public class UIManager : MonoBehaviour
 		Instance = this;
 	}
 
-    private static Dictionary<string, int> av;
-
 
     void Start () {
 
         Hashtable ht = new Hashtable();
         // Keys are scene object names. Only entries typed "Button" get a click handler.
-        foreach (System.Collections.DictionaryEntry pair in ht)
+        foreach (DictionaryEntry pair in ht)
         {
             string key = pair.Key as string;
             string type = pair.Value as string;
