@@ -40,9 +40,9 @@ public class RoleManager : MonoBehaviour
 
     void Start ()
     {
-		// Zero means no car is chosen. Range(1, 7) then picks 1..6, one per Player_1..Player_6.
+		// Zero means no car is chosen. The draw then picks 1..6, one per Player_1..Player_6.
 		if (CurRoleIndex == 0) {
-			CurRoleIndex = Random.Range (1, 7);
+			CurRoleIndex = Random.Range (1, c_RoleMax + 1);
 		}
 		ChangeP1(CurRoleIndex);
 		// Returning players get the dim look when Range(0,100) gives 51..99, a 49% chance. The
