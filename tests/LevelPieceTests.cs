@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: what each level script does when its piece is reached, touched or retired.</summary>
+/// <summary>What each level script does when its piece is reached, touched or retired.</summary>
 public class LevelPieceTests
 {
 	static readonly int[] Numbers = { 1, 2, 3, 6, 7, 8, 9, 10, 13, 14, 15, 19, 20, 21, 22, 23, 25, 26, 27, 28, 30, 32, 33, 34, 35 };
