@@ -21,7 +21,7 @@ public class Emitter : MonoBehaviour {
 		if(m_interval < 0)
 		{
 			GameObject go = Instantiate(m_bullet, m_transform.position, m_transform.rotation) as GameObject;
-			Vector3 directionToTarget = transform.TransformDirection (Vector3.forward);
+			Vector3 directionToTarget = m_transform.TransformDirection (Vector3.forward);
 			// Force 500 along the emitter's forward axis; the bullet prefab must have a Rigidbody.
 			go.GetComponent<Rigidbody> ().AddForce(500 * directionToTarget); //500
 			GameObject.Destroy (go, 5f);
